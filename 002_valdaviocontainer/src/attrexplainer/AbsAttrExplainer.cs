@@ -14,9 +14,9 @@ namespace valdavio.container.attrexplainer
         {
             this.icm = icm;
         }
-        public abstract void ExplainEvent(EventInfo eInfo, object src, Attribute attr);
-        public abstract void ExplainField(FieldInfo field, object src, Attribute attr);
-        public abstract void ExplainMethod(MethodInfo method, object src, Attribute attr);
-        public abstract void ExplainType(Type t, object src, Attribute attr);
+        public virtual void ExplainEvent(EventInfo eInfo, object src, Attribute attr) { throw new NotImplementedException(); }
+        public virtual void ExplainField(FieldInfo field, object src, Attribute attr) { throw new NotImplementedException(); }
+        public virtual void ExplainMethod(MethodInfo method, object src, Attribute attr) { throw new NotImplementedException(); }
+        public virtual void ExplainType(Type t, object src, Attribute attr) { throw new NotImplementedException(); }
     }
 }

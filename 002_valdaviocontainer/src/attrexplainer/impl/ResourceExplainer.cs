@@ -5,7 +5,6 @@ using valdavio.container.attr.client;
 using valdavio.container.attr.custom;
 using valdavio.container.manager.impl;
 using valdavio.container.manager;
-using valdavio.container.component;
 namespace valdavio.container.attrexplainer.impl
 {
     [Explainer]
