@@ -15,7 +15,7 @@ namespace valdavio.common.util
 
         /// <summary>
         /// Posts param as a form body to server + path. Returns null when the server cannot be
-        /// reached or does not answer in time.
+        /// reached, does not answer in time or answers with an error status.
         /// </summary>
         public static HttpWebResponse HttpPost(string path, string param)
         {
