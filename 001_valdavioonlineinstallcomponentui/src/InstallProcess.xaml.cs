@@ -82,9 +82,9 @@ namespace valdavio.onlineinstall.component.ui.pages
                     return false;
                 }
                 var zipPath = App.installPath + "\\resource.zip";
-                var fileStream = new FileStream(zipPath, FileMode.Create, FileAccess.Write);
+                using var fileStream = new FileStream(zipPath, FileMode.Create, FileAccess.Write);
                 var param = "subject=QQpicWizard&fileName=resource.zip";
-                var httpRsp = HttpUtil.HttpPost("/file/srcdownload", param);
+                using var httpRsp = HttpUtil.HttpPost("/file/srcdownload", param);
                 if (httpRsp == null)
                 {
                     MessageBox.Show("连接服务器超时,请检查网络！", "抠抠图像精灵");
@@ -104,7 +104,7 @@ namespace valdavio.onlineinstall.component.ui.pages
                     while (bytes > 0)
                     {
                         currentDownloadCounter = currentDownloadCounter + bytes;
-                        var per = currentDownloadCounter*95/totalBytes;
+                        var per = totalBytes > 0 ? currentDownloadCounter*95/totalBytes : 0;
                         ShowInstallMsg(per);
 
                         fileStream.Write(buffer, 0, bytes);

@@ -32,8 +32,9 @@ namespace valdavio.common.util
                 }
                 return (HttpWebResponse)request.GetResponse();
             }
-            catch (WebException)
+            catch (WebException e)
             {
+                e.Response?.Dispose();
                 return null;
             }
         }
