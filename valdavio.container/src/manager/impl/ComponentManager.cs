@@ -18,7 +18,7 @@ namespace valdavio.container.manager.impl
         private Hashtable id_components = new Hashtable();
         private Hashtable type_components = new Hashtable();
         private Hashtable explainers = new Hashtable();
-        private IConfigManager cm;
+        private IConfigManager configManager;
         private IAttrManager am;
         private const string attrNamespace = "valdavio.container";
         private const string explainerNamespace = "valdavio.container";
@@ -50,12 +50,12 @@ namespace valdavio.container.manager.impl
         }
 
         /// <summary>
-        /// Must run before Load, because Load uses both cm and am.
+        /// Must run before Load, because Load uses both configManager and am.
         /// </summary>
-        public void SetConfigManager(IConfigManager cm)
+        public void SetConfigManager(IConfigManager configManager)
         {
-            this.cm = cm;
-            this.am = cm.GetAttrManager();
+            this.configManager = configManager;
+            this.am = configManager.GetAttrManager();
         }
         /// <summary>
         /// Order matters. Components are created first, then explainers are loaded, then attributes
@@ -126,7 +126,7 @@ namespace valdavio.container.manager.impl
             // explainer cannot replace a built-in one that has the same id.
             LoadAttrExplainers(attrNamespace);
             Console.WriteLine("2.2 加载用户自定义解释器");
-            var cusExplainerNamespaces = cm.GetCusExplainersNameSpace();
+            var cusExplainerNamespaces = configManager.GetCusExplainersNameSpace();
             if (cusExplainerNamespaces != null && cusExplainerNamespaces.Length > 0)
             {
                 foreach (var ns in cusExplainerNamespaces)
@@ -141,7 +141,7 @@ namespace valdavio.container.manager.impl
             // up by id.
             LoadCusAttr(attrNamespace);
             Console.WriteLine("3.2 加载用户自定义特性");
-            var cusAttrNamespaces = cm.GetCusAttrNameSpace();
+            var cusAttrNamespaces = configManager.GetCusAttrNameSpace();
             if (cusAttrNamespaces != null && cusAttrNamespaces.Length > 0)
             {
                 foreach(var ns in cusAttrNamespaces)
