@@ -124,7 +124,7 @@ namespace valdavio.container.manager.impl
             Console.WriteLine("2.1 加载自有解释器");
             // Built-in explainers load first. Because duplicate ids are skipped, a custom
             // explainer cannot replace a built-in one that has the same id.
-            LoadAttrExplainers(attrNamespace);
+            LoadAttrExplainers(explainerNamespace);
             Console.WriteLine("2.2 加载用户自定义解释器");
             var cusExplainerNamespaces = configManager.GetCusExplainersNameSpace();
             if (cusExplainerNamespaces != null && cusExplainerNamespaces.Length > 0)
