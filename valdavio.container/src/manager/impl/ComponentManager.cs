@@ -152,7 +152,7 @@ namespace valdavio.container.manager.impl
 
             Console.WriteLine("3.3 循环遍历组件 找出自定义的特性");
 
-            List<AttrExplainModel<Type>> EList = new List<AttrExplainModel<Type>>();
+            List<AttrExplainModel<Type>> TList = new List<AttrExplainModel<Type>>();
             List<AttrExplainModel<FieldInfo>> FList = new List<AttrExplainModel<FieldInfo>>();
             List<AttrExplainModel<EventInfo>> EvList = new List<AttrExplainModel<EventInfo>>();
             List<AttrExplainModel<MethodInfo>> MList = new List<AttrExplainModel<MethodInfo>>();
@@ -174,7 +174,7 @@ namespace valdavio.container.manager.impl
                     if (explainer != null)
                     {
                         AttrExplainModel<Type> aem = new AttrExplainModel<Type>(e, explainer, t, value);
-                        EList.Add(aem);
+                        TList.Add(aem);
                     }
                 }
 
@@ -263,7 +263,7 @@ namespace valdavio.container.manager.impl
                 var bb2 = b2.GetType().GetCustomAttribute<CustomIocAttr>();
                 return bb1.cael - bb2.cael;
             };
-            EList.Sort(comparisonType);
+            TList.Sort(comparisonType);
             FList.Sort(comparisonField);
             EvList.Sort(comparisonEvent);
             MList.Sort(comparisonMethod);
@@ -271,7 +271,7 @@ namespace valdavio.container.manager.impl
             // Errors from each explainer are logged and swallowed, so one failing attribute does
             // not stop the rest of the pass.
             Console.WriteLine("4.1 先解释Type");
-            foreach (var e in EList)
+            foreach (var e in TList)
             {
                 try {
                     e.explainer.ExplainType(e.dest, e.srcObj, e.attr);
