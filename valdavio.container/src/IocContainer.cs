@@ -28,7 +28,7 @@ namespace valdavio.container
                 {
                     componentBeforeStart.Invoke();
                 }
-            })); ;
+            }));
         }
         /// <summary>
         /// Lazy singleton with no locking, so two threads calling this at the same time can each

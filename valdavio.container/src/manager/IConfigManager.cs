@@ -5,12 +5,12 @@ namespace valdavio.container.manager
     /// </summary>
     public interface IConfigManager
     {
+        void SetAttrManager(IAttrManager am);
+        IAttrManager GetAttrManager();
         /// <summary>
         /// Namespaces list where custom explainers and custom attributes are looked up; params
         /// allows several at once.
         /// </summary>
-        void SetAttrManager(IAttrManager am);
-        IAttrManager GetAttrManager();
         void SetCusExplainersNameSpace(params string[] nameSpaces);
         string[] GetCusExplainersNameSpace();
         void SetCusAttrNameSpace(params string[] nameSpaces);

@@ -14,7 +14,7 @@ namespace valdavio.container.attr.custom
     [BindingExplainer(typeof(EventMethodExplainer), AttrTypeInfo.Method)]
     public class EventMethod : Attribute
     {
-        public System.String eventName;
+        public String eventName;
         public Type eventSrcType;
         public EventMethod(Type type, String eventname)
         {

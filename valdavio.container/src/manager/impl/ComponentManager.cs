@@ -82,7 +82,7 @@ namespace valdavio.container.manager.impl
                             // example "OrderService" becomes "orderService".
                             ci = t.Name.Substring(0, 1).ToLower() + t.Name.Substring(1);
                         }
-                        var obj = default(object);
+                        object obj = null;
                         // A failed creation is only logged, and null is still registered below.
                         // Because of that, the duplicate warning can print an empty type, and the
                         // scan later skips the entry.
@@ -320,7 +320,7 @@ namespace valdavio.container.manager.impl
                     e.explainer.ExplainMethod(e.dest, e.srcObj, e.attr);
                 }catch(Exception ex)
                 {
-                    Console.WriteLine(e.srcObj.GetType()?.ToString()+","+ ex);
+                    Console.WriteLine(e.srcObj.GetType().ToString()+","+ ex);
                 }
             }
 
